@@ -3,6 +3,7 @@ using System.Linq;
 using System.Net;
 using System.IO;
 using System.Xml;
+using System.Configuration;
 
 using Newtonsoft.Json;
 
@@ -14,6 +15,15 @@ namespace Quavitix.YouTube
     public class YouTube
     {
         private int timeout;
+
+        /// <summary>
+        /// The videos endpoint: the calling program's appSettings key YouTubeApiUrl, else the
+        /// googleapis URL.
+        /// </summary>
+        private static string ApiUrl
+        {
+            get { return ConfigurationManager.AppSettings["YouTubeApiUrl"] ?? "https://www.googleapis.com/youtube/v3/videos"; }
+        }
 
         public class VideoInfo
         {
@@ -34,7 +44,7 @@ namespace Quavitix.YouTube
         {
             // https://developers.google.com/youtube/v3/docs/videos/list?hl=pl_PL#examples
 
-            string url = String.Format("https://www.googleapis.com/youtube/v3/videos?part=id,status&id={0}&key={1}", videoID, "YOUR_API_KEY");
+            string url = String.Format(ApiUrl + "?part=id,status&id={0}&key={1}", videoID, "YOUR_API_KEY");
 
             var request = (HttpWebRequest)WebRequest.Create(url);
             // A value in milliseconds; it bounds the wait for the response, not the read of its
@@ -63,7 +73,7 @@ namespace Quavitix.YouTube
         {
             // https://developers.google.com/youtube/v3/docs/videos/list?hl=pl_PL#examples
 
-            string url = String.Format("https://www.googleapis.com/youtube/v3/videos?id={0}&key={1}&part={2}&fields={3}",
+            string url = String.Format(ApiUrl + "?id={0}&key={1}&part={2}&fields={3}",
                                         videoID, "YOUR_API_KEY",
                                         "snippet,contentDetails,statistics",
                                         "items(snippet(publishedAt,title,description,thumbnails),contentDetails(duration),statistics(likeCount,dislikeCount))"
