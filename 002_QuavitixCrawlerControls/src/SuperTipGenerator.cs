@@ -3,7 +3,6 @@ namespace Quavitix.Crawler.Controls {
 	using System.Windows.Forms;
 	using DevExpress.Utils;
 	using DevExpress.XtraBars;
-	using DevExpress.XtraTab;
 
 	/// <summary>
 	/// Tips are stored by item Name until GenerateSuperTip applies them; items without an entry
