@@ -24,6 +24,8 @@ namespace Quavitix.Crawler.Controls
         public ProxyEditor(List<ProxySetting> proxySettings)
         {
             InitializeComponent();
+            listView1.AddToDoNotSortColumns(chPassword);
+            this.Proxies = proxySettings.ToArray();
         }
 
         private void tbPassword_KeyDown(object sender, KeyEventArgs e)
