@@ -370,7 +370,7 @@ namespace Quavitix.Crawler.Controls
 
             if (treeNodes != null && treeNodes.Length > 0)
             {
-                treeView.Nodes.Remove(treeNodes[0]);
+                treeNodes[0].Remove();
                 projectCount--;
             }
 
