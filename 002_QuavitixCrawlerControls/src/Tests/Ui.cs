@@ -64,6 +64,7 @@ namespace Quavitix.Crawler.Controls.Tests
 		private readonly System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer { Interval = 50 };
 		private FileDialog fileDialog;
 		private string fileName;
+		private bool acting;
 
 		public ModalAnswerer()
 		{
@@ -99,9 +100,16 @@ namespace Quavitix.Crawler.Controls.Tests
 					Messages.Add(Ui.Get<string>(form, "msgbox_text"));
 					form.DialogResult = Answer;
 				}
-				else if (OnForm != null)
+				else if (OnForm != null && !acting)
 				{
-					OnForm(form);
+					// Run outside this tick, so that a message box the step opens is answered too.
+					acting = true;
+					Form shown = form;
+					form.BeginInvoke(new MethodInvoker(() =>
+					{
+						try { OnForm(shown); }
+						finally { acting = false; }
+					}));
 				}
 			}
 		}

@@ -9,6 +9,7 @@ namespace Quavitix.Controls
     {
         protected int column;
         protected bool ascending;
+        private bool sorted;
 
         public int SortColumn
         {
@@ -22,7 +23,7 @@ namespace Quavitix.Controls
         /// </summary>
         internal void ColumnClicked(int clickedColumn)
         {
-            if (clickedColumn == column)
+            if (sorted && clickedColumn == column)
             {
                 ascending = !ascending;
             }
@@ -30,6 +31,7 @@ namespace Quavitix.Controls
             {
                 column = clickedColumn;
                 ascending = false;
+                sorted = true;
             }
         }
 
