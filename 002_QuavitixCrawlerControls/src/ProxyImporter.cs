@@ -32,21 +32,22 @@ namespace Quavitix.Crawler.Controls {
 
 		private void bOK_Click(object sender, EventArgs e) {
 			string delimiter = cbDelimiter.Text;
+			// The last delimiter choice is the tab.
+			bool tab = delimiter == (string)cbDelimiter.Items[cbDelimiter.Items.Count - 1];
 			if (tbFile.Text.Trim() == string.Empty) {
 				MessageBox.Show(this, Properties.Resources.PleaseChooseAFileToImport, Properties.Resources.NoFileSelected, MessageBoxButtons.OK, MessageBoxIcon.Error);
 			} else if (!File.Exists(tbFile.Text)) {
 				MessageBox.Show(this, Properties.Resources.FileDoesNotExist, Properties.Resources.SelectedFiledoesNotExist, MessageBoxButtons.OK, MessageBoxIcon.Error);
 			} else if (delimiter == string.Empty) {
 				MessageBox.Show(this, Properties.Resources.PleaseEnterADelimeter, Properties.Resources.InvalidDelimiter, MessageBoxButtons.OK, MessageBoxIcon.Error);
-			} else if (delimiter != (string)cbDelimiter.Items[cbDelimiter.Items.Count - 1] && (delimiter.Length != 1 || char.IsLetterOrDigit(delimiter[0]) || delimiter == "." || delimiter == "-")) {
+			} else if (!tab && (delimiter.Length != 1 || char.IsLetterOrDigit(delimiter[0]) || delimiter == "." || delimiter == "-")) {
 				// A hostname may hold letters, digits, '.' and '-', so none of them can delimit.
 				MessageBox.Show(this, Properties.Resources.InvalidDelimiter, Properties.Resources.Error, MessageBoxButtons.OK, MessageBoxIcon.Error);
 			} else if (nudHostname.Value == 0) {
 				MessageBox.Show(this, Properties.Resources.YouMustMapTheHostnameIPField, Properties.Resources.RequiredFieldMissing, MessageBoxButtons.OK, MessageBoxIcon.Error);
 			} else {
 				try {
-					// The last delimiter choice is the tab.
-					proxies = ReadProxies(tbFile.Text, delimiter.Length == 1 ? delimiter[0] : '\t');
+					proxies = ReadProxies(tbFile.Text, tab ? '\t' : delimiter[0]);
 					DialogResult = DialogResult.OK;
 				} catch (Exception ex) {
 					MessageBox.Show(this, string.Format(Properties.Resources.UnableToReadProxyFileTheFollowingErrorOccurred0, ex.Message), Properties.Resources.Error, MessageBoxButtons.OK, MessageBoxIcon.Error);
