@@ -125,7 +125,7 @@ namespace Quavitix.Example
                 SearchableFindResult result = search.FindValue(findText.Text, false, false, false);
                 if (result.result == SearchableResult.Success_Circular)
                     result = search.FindValue(findText.Text, false, false, true);
-                if (result.result == SearchableResult.Fail)
+                if (result.result != SearchableResult.Success)
                     MessageBox.Show(this, "\"" + findText.Text + "\" was not found.", "Find");
             }
 

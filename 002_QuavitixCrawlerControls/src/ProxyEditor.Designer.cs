@@ -119,6 +119,7 @@ namespace Quavitix.Crawler.Controls
             resources.ApplyResources(this.tbPassword, "tbPassword");
             this.tbPassword.ForeColor = System.Drawing.Color.Silver;
             this.tbPassword.Name = "tbPassword";
+            this.tbPassword.KeyDown += new System.Windows.Forms.KeyEventHandler(this.tbPassword_KeyDown);
             // 
             // bntAdd
             // 

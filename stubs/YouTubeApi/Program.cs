@@ -1,5 +1,5 @@
 // Stand-in for the YouTube Data API v3 videos endpoint (GET .../youtube/v3/videos), which can't be
-// reached here. Start: mono YouTubeApi.exe <listen prefix on 127.0.0.1> <data file>
+// reached here. Start: mono YouTubeApi.exe <listen prefix> <data file>
 using System;
 using System.IO;
 using System.Linq;

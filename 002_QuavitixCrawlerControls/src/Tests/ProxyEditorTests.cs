@@ -93,6 +93,11 @@ namespace Quavitix.Crawler.Controls.Tests
 			list.SelectedItem = list.Items[0];
 			Ui.Click(editor, "bDelete");
 			Assert.IsFalse(test.Enabled);
+
+			Ui.Get<TextBox>(editor, "tbHostname").Text = "delta.local";
+			Ui.Get<TextBox>(editor, "tbPassword").Text = "pw";
+			Ui.Call(Ui.Get<TextBox>(editor, "tbPassword"), "OnKeyDown", new KeyEventArgs(Keys.Return));
+			Assert.AreEqual(new[] { new ProxySetting("delta.local", ProxySetting.MAX_PORT_VALUE, "", "pw") }, editor.Proxies);
 		}
 
 		[Test]

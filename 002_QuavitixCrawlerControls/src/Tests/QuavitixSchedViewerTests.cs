@@ -183,6 +183,16 @@ namespace Quavitix.Crawler.Controls.Tests
 		}
 
 		[Test]
+		public void ActionsTurnOffWhenTheSelectedTaskIsGoneAfterAReload()
+		{
+			Select("Beta crawl");
+			new TaskService().RootFolder.DeleteTask("Beta crawl");
+			Button("blbRefresh").PerformClick();
+			Assert.AreEqual(new[] { "Nightly Acme" }, Listed());
+			Assert.AreEqual(new[] { false, false, false, false }, RunEditDeleteStop());
+		}
+
+		[Test]
 		public void ViewLogShowsTheSchedulerLog()
 		{
 			File.WriteAllLines(Path.Combine(commonAppDir, QuavitixSchedLogViewer.LOG_FILE_NAME), new[] { "2026-12-01 02:00 - Crawl of Acme started", "2026-12-01 02:10 - Crawl of Acme finished" });

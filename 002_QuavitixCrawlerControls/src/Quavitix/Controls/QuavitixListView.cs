@@ -21,6 +21,7 @@ namespace Quavitix.Controls
         private QuavitixListViewItemComparer comparer;
         private bool showNoItemText;
         private readonly List<int> doNotSortColumns = new List<int>();
+        private bool selectionChangeRaised;
 
         public QuavitixListView()
         {
@@ -28,7 +29,7 @@ namespace Quavitix.Controls
             lvMain.Dock = DockStyle.Fill;
             lvMain.View = View.Details;
             lvMain.FullRowSelect = true;
-            lvMain.SelectedIndexChanged += delegate(object sender, EventArgs e) { if (SelectedIndexChanged != null) SelectedIndexChanged(this, e); };
+            lvMain.SelectedIndexChanged += delegate(object sender, EventArgs e) { selectionChangeRaised = true; if (SelectedIndexChanged != null) SelectedIndexChanged(this, e); };
             lvMain.KeyDown += delegate(object sender, KeyEventArgs e) { OnKeyDown(e); };
             lvMain.DoubleClick += delegate(object sender, EventArgs e) { OnDoubleClick(e); };
             lvMain.ColumnClick += lvMain_ColumnClick;
@@ -180,20 +181,34 @@ namespace Quavitix.Controls
 
         public void Remove(QuavitixListViewable item)
         {
-            lvMain.Items.Remove(item.ToListViewItem());
-            OnItemsChanged();
+            RemoveRows(delegate { lvMain.Items.Remove(item.ToListViewItem()); });
         }
 
         public void Clear()
         {
-            lvMain.Items.Clear();
-            OnItemsChanged();
+            RemoveRows(lvMain.Items.Clear);
         }
 
         public void DeleteSelected()
         {
-            foreach (QuavitixListViewable item in SelectedItems)
-                lvMain.Items.Remove(item.ToListViewItem());
+            RemoveRows(delegate
+            {
+                foreach (QuavitixListViewable item in SelectedItems)
+                    lvMain.Items.Remove(item.ToListViewItem());
+            });
+        }
+
+        /// <summary>
+        /// Removing selected rows may raise no SelectedIndexChanged (Mono's ListView raises none),
+        /// so it is raised here when the selection shrank without it.
+        /// </summary>
+        private void RemoveRows(Action remove)
+        {
+            int selected = lvMain.SelectedIndices.Count;
+            selectionChangeRaised = false;
+            remove();
+            if (lvMain.SelectedIndices.Count < selected && !selectionChangeRaised && SelectedIndexChanged != null)
+                SelectedIndexChanged(this, EventArgs.Empty);
             OnItemsChanged();
         }
 
