@@ -1,7 +1,6 @@
 namespace Quavitix.Crawler.Controls {
 	using System;
 	using System.Collections.Generic;
-	using System.Globalization;
 	using System.IO;
 	using System.Windows.Forms;
 	using Quavitix.Crawler.Lib;
@@ -61,9 +60,7 @@ namespace Quavitix.Crawler.Controls {
 				string[] cells = line.Split(delimiter);
 				string hostname = Cell(cells, nudHostname);
 				int port;
-				if (hostname != string.Empty
-					&& int.TryParse(Cell(cells, nudPort), NumberStyles.None, CultureInfo.InvariantCulture, out port)
-					&& port >= 1 && port <= ProxySetting.MAX_PORT_VALUE) {
+				if (hostname != string.Empty && ProxySetting.TryParsePort(Cell(cells, nudPort), out port)) {
 					read.Add(new ProxySetting(hostname, port, Cell(cells, nudUsername), Cell(cells, nudPassword)));
 				}
 			}

@@ -34,14 +34,18 @@ namespace Quavitix.Crawler.Lib
             string hostAndPort = parts[0].Trim();
             int colon = hostAndPort.LastIndexOf(':');
             int port;
-            if ((parts.Length != 1 && parts.Length != 3) || colon <= 0
-                || !int.TryParse(hostAndPort.Substring(colon + 1), NumberStyles.None, CultureInfo.InvariantCulture, out port)
-                || port < 1 || port > MAX_PORT_VALUE)
+            if ((parts.Length != 1 && parts.Length != 3) || colon <= 0 || !TryParsePort(hostAndPort.Substring(colon + 1), out port))
             {
                 return null;
             }
             return new ProxySetting(hostAndPort.Substring(0, colon).Trim(), port,
                 parts.Length == 3 ? parts[1].Trim() : string.Empty, parts.Length == 3 ? parts[2].Trim() : string.Empty);
+        }
+
+        /// <summary>True when the text is a port number from 1 to MAX_PORT_VALUE, digits only.</summary>
+        public static bool TryParsePort(string text, out int port)
+        {
+            return int.TryParse(text, NumberStyles.None, CultureInfo.InvariantCulture, out port) && port >= 1 && port <= MAX_PORT_VALUE;
         }
 
         public override bool Equals(object obj)
