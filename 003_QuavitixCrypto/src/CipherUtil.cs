@@ -1,4 +1,5 @@
 using System;
+using System.Configuration;
 using System.Text;
 using System.Security.Cryptography;
 
@@ -9,8 +10,8 @@ namespace Quavitix.Crypto
 	{
 		/// <summary>Used to prepend encrypted strings</summary>
 		private const string ENCRYPTED_PREFIX = "E⁞";
-		/// <summary>Key used for two-way data encryption/decryption</summary>
-		private const string CIPHER_KEY = "YOUR_CIPHER_KEY";
+		/// <summary>Key used for two-way data encryption/decryption, from appSettings key CipherKey</summary>
+		private static readonly string CIPHER_KEY = ConfigurationManager.AppSettings["CipherKey"];
 
 
 		#region Encryption/Decryption

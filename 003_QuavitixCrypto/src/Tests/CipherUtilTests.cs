@@ -14,6 +14,8 @@ namespace Quavitix.Crypto.Tests
 			Assert.That(encrypted, Does.StartWith("E⁞"));
 			Assert.That(Convert.FromBase64String(encrypted.Substring(2)).Length % 8, Is.EqualTo(0));
 			Assert.AreEqual("", CipherUtil.EncryptString(""));
+			// Encrypted with the key of this assembly's config (appSettings CipherKey).
+			Assert.AreEqual("E⁞6/M241JgAqGvwLZHHpOZ3g==", encrypted);
 		}
 
 		[Test]
