@@ -61,7 +61,7 @@ namespace Quavitix.Crawler.Controls
             if (saveFileDialog1.ShowDialog(this) == DialogResult.OK)
             {
                 string fileName = saveFileDialog1.FileName;
-                StreamWriter fStream;
+                StreamWriter fStream = null;
 
                 try
                 {
@@ -85,6 +85,12 @@ namespace Quavitix.Crawler.Controls
                     // rethrown.
                     MessageBox.Show(string.Format(Properties.Resources.TheFollowingErrorOccurred0, 
                         ex.Message), Properties.Resources.UnexpectedError, MessageBoxButtons.OK, MessageBoxIcon.Stop);
+                }
+                finally
+                {
+                    // Closed also when a write fails, so the file is not left open.
+                    if (fStream != null)
+                        fStream.Close();
                 }
             }
         }

@@ -15,6 +15,7 @@ namespace Quavitix.Crawler.Controls
 
         private void InitializeComponent()
         {
+            this.components = new System.ComponentModel.Container();
             System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(ProxyEditor));
             Quavitix.Crawler.Controls.ProxySettingComparer proxySettingComparer1 = new Quavitix.Crawler.Controls.ProxySettingComparer();
             this.tableLayoutPanel1 = new System.Windows.Forms.TableLayoutPanel();
@@ -30,7 +31,7 @@ namespace Quavitix.Crawler.Controls
             this.bDelete = new DevExpress.XtraEditors.SimpleButton();
             this.bTestProxy = new DevExpress.XtraEditors.SimpleButton();
             this.llImportProxies = new System.Windows.Forms.LinkLabel();
-            this.contextMenuStrip1 = new System.Windows.Forms.ContextMenuStrip();
+            this.contextMenuStrip1 = new System.Windows.Forms.ContextMenuStrip(this.components);
             this.cutToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.copyToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.pasteToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();

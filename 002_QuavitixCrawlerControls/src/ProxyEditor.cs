@@ -155,6 +155,7 @@ namespace Quavitix.Crawler.Controls
             ProxyTestForm ptf = new ProxyTestForm(deduped, 10);
             ptf.DeadProxyFound += new ProxyTestForm.DeadProxyFoundHandler(this.ptf_DeadProxyFound);
             ptf.ShowDialog(this);
+            ptf.Dispose();
 
         }
 
@@ -199,6 +200,7 @@ namespace Quavitix.Crawler.Controls
             {
                 listView1.AddRange(pi.Proxies);
             }
+            pi.Dispose();
         }
         private bool ValidateInput()
         {

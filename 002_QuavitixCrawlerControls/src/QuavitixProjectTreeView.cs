@@ -659,10 +659,10 @@ namespace Quavitix.Crawler.Controls
         private void treeView_KeyDown(object sender, KeyEventArgs e)
         {
             // delete project or folder when user presses the 'Delete' key and there is no modifiers like Alt, Shift, and Ctrl
-            if (treeView.SelectedNode != null)
+            if (treeView.SelectedNode != null && quavitixProjectTreeViewMode == QuavitixProjectTreeViewModeEnum.Normal)
             {
                 // Routed to the same handlers as the context menu, so the same last-project checks
-                // and confirmation apply.
+                // and confirmation apply. Only Normal mode offers delete in its menus.
                 if (e.KeyCode == Keys.Delete && e.Modifiers == 0)
                 {
                     if (IsFolder(treeView.SelectedNode))
@@ -700,7 +700,7 @@ namespace Quavitix.Crawler.Controls
                 // Setting a child's Checked raises AfterCheck again for that child. A subfolder
                 // then passes the state on to its own children, so one click reaches the whole
                 // subtree.
-                if (IsFolder(e.Node) && e.Node.Nodes.Count > 0)
+                if (IsFolder(e.Node))
                 {
                     foreach (TreeNode treeNode in e.Node.Nodes)
                     {
@@ -743,15 +743,17 @@ namespace Quavitix.Crawler.Controls
         #region drag and drop events
 
         /// <summary>
-        /// The host can veto a drag only when it subscribes and a node is selected; otherwise the
+        /// The host can veto a drag of the dragged node only when it subscribes; otherwise the
         /// drag always starts. The TreeNode given to DoDragDrop is stored under its type's full
         /// name, which is the format treeView_DragDrop looks for.
         /// </summary>
         private void treeView_ItemDrag(object sender, ItemDragEventArgs e)
         {
-            if (BeforeNodeDragged != null && treeView.SelectedNode != null)
+            TreeNode draggedNode = e.Item as TreeNode;
+
+            if (BeforeNodeDragged != null && draggedNode != null)
             {
-                if (BeforeNodeDragged(treeView.SelectedNode.Name, treeView.SelectedNode.Text))
+                if (BeforeNodeDragged(draggedNode.Name, draggedNode.Text))
                 {
                     DoDragDrop(e.Item, DragDropEffects.Move);
                 }
@@ -798,6 +800,9 @@ namespace Quavitix.Crawler.Controls
             TreeNode nodeToMove;
             Point pt;
 
+            // The drag ends here, so the auto-scroll that treeView_DragOver may have left on stops.
+            timerAutoScroll.Enabled = false;
+
             // Check that there is a TreeNode being dragged
             if (e.Data.GetDataPresent("System.Windows.Forms.TreeNode", false))
             {
@@ -828,9 +833,10 @@ namespace Quavitix.Crawler.Controls
                         if (IsFolder(nodeToMove))
                         {
                             // The FullPath of every descendant starts with the folder's own
-                            // FullPath, so this check keeps a folder out of its own subtree.
+                            // FullPath and a separator, so this check keeps a folder out of its own
+                            // subtree, and a sibling whose name only begins the same way passes.
                             // Dropping a folder on itself also stops here.
-                            if (destinationNode.FullPath.StartsWith(nodeToMove.FullPath))
+                            if ((destinationNode.FullPath + treeView.PathSeparator).StartsWith(nodeToMove.FullPath + treeView.PathSeparator))
                             {
                                 return; // not allowed to move a folder to one of it childs
                             }
@@ -1042,13 +1048,17 @@ namespace Quavitix.Crawler.Controls
                     if (MessageBox.Show(string.Format(Resources.AreYouSureYouWantToDeleteTheProject0, treeView.SelectedNode.Text),
                         Resources.Confirm, MessageBoxButtons.YesNo, MessageBoxIcon.Question, MessageBoxDefaultButton.Button2) == DialogResult.Yes)
                     {
-                        DeleteProjectFile(treeView.SelectedNode.Name, false);
-                        // Cleared before the node goes. Any selection change after the removal
-                        // then does not restyle the deleted node, and a folder that ends up
-                        // selected falls back to the first project.
-                        currentQuavitixFolder = null;
-                        treeView.SelectedNode.Remove();
-                        projectCount--;
+                        // As for a folder, the node goes and the count is lowered only when the
+                        // host reports that the file was deleted.
+                        if (DeleteProjectFile(treeView.SelectedNode.Name, false))
+                        {
+                            // Cleared before the node goes. Any selection change after the removal
+                            // then does not restyle the deleted node, and a folder that ends up
+                            // selected falls back to the first project.
+                            currentQuavitixFolder = null;
+                            treeView.SelectedNode.Remove();
+                            projectCount--;
+                        }
                     }
                 }
             }
@@ -1313,8 +1323,8 @@ namespace Quavitix.Crawler.Controls
 
                     if (treeNodes != null && treeNodes.Length > 0)
                     {
-                        currentQuavitixFolder = value;
                         treeView.SelectedNode = treeNodes[0];
+                        currentQuavitixFolder = value;
                     }
                     else
                     {
@@ -1472,15 +1482,16 @@ namespace Quavitix.Crawler.Controls
         /// </summary>
         private void InitializeComponent()
         {
+            components = new Container();
             ComponentResourceManager resources = new ComponentResourceManager(typeof(QuavitixProjectTreeView));
             treeView = new TreeView();
-            contextMenuStripTreeView = new ContextMenuStrip();
+            contextMenuStripTreeView = new ContextMenuStrip(components);
             TreeView_newProjectToolStripMenuItem = new ToolStripMenuItem();
             TreeView_newFolderToolStripMenuItem = new ToolStripMenuItem();
             TreeView_expandAllToolStripMenuItem = new ToolStripMenuItem();
             TreeView_collapseAllToolStripMenuItem = new ToolStripMenuItem();
-            imageList = new ImageList();
-            contextMenuStripFolder = new ContextMenuStrip();
+            imageList = new ImageList(components);
+            contextMenuStripFolder = new ContextMenuStrip(components);
             Folder_newProjectToolStripMenuItem = new ToolStripMenuItem();
             Folder_newFolderToolStripMenuItem = new ToolStripMenuItem();
             Folder_renameFolderToolStripMenuItem = new ToolStripMenuItem();
@@ -1488,12 +1499,12 @@ namespace Quavitix.Crawler.Controls
             Folder_expandAllToolStripMenuItem = new ToolStripMenuItem();
             Folder_collapseAllToolStripMenuItem = new ToolStripMenuItem();
             Folder_exportProjectToolStripMenuItem = new ToolStripMenuItem();
-            contextMenuStripProject = new ContextMenuStrip();
+            contextMenuStripProject = new ContextMenuStrip(components);
             Project_newFolderToolStripMenuItem = new ToolStripMenuItem();
             Project_renameProjectToolStripMenuItem = new ToolStripMenuItem();
             Project_deleteProjectToolStripMenuItem = new ToolStripMenuItem();
             Project_exportProjectToolStripMenuItem = new ToolStripMenuItem();
-            timerAutoScroll = new Timer();
+            timerAutoScroll = new Timer(components);
             contextMenuStripTreeView.SuspendLayout();
             contextMenuStripFolder.SuspendLayout();
             contextMenuStripProject.SuspendLayout();

@@ -196,8 +196,12 @@ namespace Quavitix.Crawler.Controls.Tests
 			hostAgrees = false;
 			Click("Folder_deleteFolderToolStripMenuItem");
 			Assert.IsNotNull(Node("Clients"));
-
 			Select(Node("Site v1.2: home"));
+			Click("Project_deleteProjectToolStripMenuItem");
+			Assert.IsNotNull(Node("Site v1.2: home"));
+			Assert.AreEqual(2, tree.ProjectCount);
+
+			hostAgrees = true;
 			Click("Project_deleteProjectToolStripMenuItem");
 			Select(Node("Clients", "Acme"));
 			Select(Node("Clients"));
@@ -223,8 +227,11 @@ namespace Quavitix.Crawler.Controls.Tests
 		[Test]
 		public void DragAndDropMovesProjectsAndFolders()
 		{
+			Timer autoScroll = Ui.Get<Timer>(tree, "timerAutoScroll");
+			autoScroll.Enabled = true;
 			Drop(Node("Site v1.2: home"), Node("Clients", "Old"));
 			Assert.IsNotNull(Node("Clients", "Old", "Site v1.2: home"));
+			Assert.IsFalse(autoScroll.Enabled);
 			Drop(Node("Clients", "Old", "Gamma"), Node("Clients", "Acme"));
 			Assert.IsNotNull(Node("Clients", "Gamma"));
 			Drop(Node("Clients", "Old"), null);
@@ -237,6 +244,12 @@ namespace Quavitix.Crawler.Controls.Tests
 			Drop(Node("Clients", "Gamma"), Node("Old"));
 			Assert.IsNotNull(Node("Clients", "Gamma"));
 			Assert.AreEqual(1, answerer.Messages.Count);
+
+			List<string> asked = new List<string>();
+			tree.BeforeNodeDragged += (name, text) => { asked.Add(name); return false; };
+			Select(Node("Clients", "Acme"));
+			Ui.Call(tree, "treeView_ItemDrag", treeView, new ItemDragEventArgs(MouseButtons.Left, Node("Clients", "Beta")));
+			Assert.AreEqual(new[] { Encoded("Clients", "Beta") }, asked);
 		}
 
 		[Test]

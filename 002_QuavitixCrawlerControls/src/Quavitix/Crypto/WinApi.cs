@@ -111,6 +111,6 @@ namespace Quavitix.Crypto {
 		/// <summary>
 		/// The signing certificate was revoked.
 		/// </summary>
-		SubjectCertificateRevoked = 0x0800B010,
+		SubjectCertificateRevoked = 0x800B010C,
 	}
 }
