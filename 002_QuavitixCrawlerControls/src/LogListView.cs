@@ -65,7 +65,6 @@ namespace Quavitix.Crawler.Controls
 
                 try
                 {
-                    fileName = saveFileDialog1.FileName;
                     // FileMode.Create overwrites an existing file.
                     fStream = new StreamWriter(File.Open(fileName, FileMode.Create, FileAccess.Write));
 
@@ -175,11 +174,11 @@ namespace Quavitix.Crawler.Controls
             // The pattern is built in two stages: the "{0}" inside the case option stays literal
             // here and is filled with the escaped value below. For value "a.b", whole word on,
             // case off, the pattern is \b(?i)a\.b\b.
-            string match2 = string.Format(@"{0}{1}{0}", preWhole, matchCase ? @"(?-i){0}" : @"(?i){0}");
+            string patternFormat = string.Format(@"{0}{1}{0}", preWhole, matchCase ? @"(?-i){0}" : @"(?i){0}");
 
             foreach (ListViewItem.ListViewSubItem sub in row.SubItems)
             {
-                match = Regex.Match(sub.Text, string.Format(match2, Regex.Escape(value ?? string.Empty)));
+                match = Regex.Match(sub.Text, string.Format(patternFormat, Regex.Escape(value ?? string.Empty)));
                 if (match.Success)
                 {
                     ret = match.Index;
@@ -278,7 +277,7 @@ namespace Quavitix.Crawler.Controls
                         //select this item in the collection and make it visible
                         ilvMain.SelectedIndices.Clear();
                         ilvMain.SelectedIndices.Add(i);
-                        ((ListViewItem)ilvMain.Items[i].ToListViewItem()).EnsureVisible();
+                        ilvMain.Items[i].ToListViewItem().EnsureVisible();
                         _ret.resultLastSelected = i;
                         _ret.result = SearchableResult.Success;
                         _ret.resultIndex = i;
@@ -395,11 +394,11 @@ namespace Quavitix.Crawler.Controls
             this.chDateTime,
             this.chLog});
             this.ilvMain.Comparer = null;
-            ((System.Windows.Forms.Control)this.ilvMain).ContextMenuStrip = this.cmslbMain;
+            this.ilvMain.ContextMenuStrip = this.cmslbMain;
             resources.ApplyResources(this.ilvMain, "ilvMain");
             this.ilvMain.HideSelection = true;
             this.ilvMain.MultiSelect = true;
-            ((System.Windows.Forms.Control)this.ilvMain).Name = "ilvMain";
+            this.ilvMain.Name = "ilvMain";
             this.ilvMain.SelectedItem = null;
             this.ilvMain.ShowNoItemText = false;
             this.ilvMain.ItemsChanged += new Quavitix.Controls.QuavitixListView.ItemsChangedEventHandler(this.ilvMain_ItemsChanged);

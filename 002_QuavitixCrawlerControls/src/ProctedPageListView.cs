@@ -93,7 +93,7 @@ namespace Quavitix.Crawler.Controls
             }
         }
 
-        public PassSite SelectedItem
+        public new PassSite SelectedItem
         {
             get
             {

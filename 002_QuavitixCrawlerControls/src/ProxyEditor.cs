@@ -73,14 +73,14 @@ namespace Quavitix.Crawler.Controls
             // The index is read before DeleteSelected, which changes the selection. Add then puts
             // the edited entry back at this position.
             this.oldIndex = this.listView1.SelectedIndex;
-            ProxySetting userAgent = (ProxySetting)this.listView1.SelectedItem;
+            ProxySetting proxy = (ProxySetting)this.listView1.SelectedItem;
             this.listView1.DeleteSelected();
-            if (userAgent != null)
+            if (proxy != null)
             {
-                this.tbHostname.Text = userAgent.Hostname;
-                this.nubPort.Value = userAgent.Port;
-                this.tbUsername.Text = userAgent.Username;
-                this.tbPassword.Text = userAgent.Password;
+                this.tbHostname.Text = proxy.Hostname;
+                this.nubPort.Value = proxy.Port;
+                this.tbUsername.Text = proxy.Username;
+                this.tbPassword.Text = proxy.Password;
             }
         }
 
@@ -147,9 +147,9 @@ namespace Quavitix.Crawler.Controls
                     toBeDeleted.Add(ps);
             }
 
-            foreach (ProxySetting ps2 in toBeDeleted)
+            foreach (ProxySetting duplicate in toBeDeleted)
             {
-                this.listView1.Remove(ps2);
+                this.listView1.Remove(duplicate);
             }
 
             ProxyTestForm ptf = new ProxyTestForm(deduped, 10);
@@ -297,39 +297,39 @@ namespace Quavitix.Crawler.Controls
     {
         public override int Compare(object x, object y)
         {
-            int num = 0;
+            int result = 0;
             ProxySetting proxySettingX = (ProxySetting)x;
             ProxySetting proxySettingY = (ProxySetting)y;
-            // Columns 0 to 2 are compared. Any other column leaves num at 0, so items count as
+            // Columns 0 to 2 are compared. Any other column leaves result at 0, so items count as
             // equal.
             switch (this.column)
             {
                 case 0: //Hostname
-                    num = proxySettingX.Hostname.CompareTo(proxySettingY.Hostname);
+                    result = proxySettingX.Hostname.CompareTo(proxySettingY.Hostname);
                     break;
                 case 1: //Port
                     if (proxySettingX.Port == proxySettingY.Port)
                     {
-                        num = 0;
+                        result = 0;
                     }
                     else if (proxySettingX.Port > proxySettingY.Port)
                     {
-                        num = 1;
+                        result = 1;
                     }
                     else
                     {
-                        num = -1;
+                        result = -1;
                     }
                     break;
                 case 2: //Username
-                    num = proxySettingX.Username.CompareTo(proxySettingY.Username);
+                    result = proxySettingX.Username.CompareTo(proxySettingY.Username);
                     break;
             }
             if (this.ascending)
             {
-                num = -num;
+                result = -result;
             }
-            return num;
+            return result;
         }
     }
 }

@@ -468,7 +468,7 @@ namespace Quavitix.Crawler.Controls
             }
             else
             {
-                projectFullnameEncoded = QuavitixFolder.CombineFolderNames(new string[] { treeNodeText }, new string[] { treeNodeParent.Name }); ;
+                projectFullnameEncoded = QuavitixFolder.CombineFolderNames(new string[] { treeNodeText }, new string[] { treeNodeParent.Name });
                 treeNodeCollection = treeNodeParent.Nodes;
                 treeNodes = treeNodeParent.Nodes.Find(projectFullnameEncoded, false);
             }

@@ -183,8 +183,8 @@ namespace Quavitix.Crawler.Controls.SchedulerEditor
 
         private void blbNewTask_ItemClick(object sender, DevExpress.XtraBars.ItemClickEventArgs e)
         {
-            QuavitixSchedWizard isw = GetWizard();
-            if (isw.ShowDialog(this) == System.Windows.Forms.DialogResult.OK)
+            QuavitixSchedWizard wizard = GetWizard();
+            if (wizard.ShowDialog(this) == System.Windows.Forms.DialogResult.OK)
             {
                 this.ReloadTasks();
             }
@@ -204,15 +204,15 @@ namespace Quavitix.Crawler.Controls.SchedulerEditor
 
         private void blbViewLog_ItemClick(object sender, DevExpress.XtraBars.ItemClickEventArgs e)
         {
-            QuavitixSchedLogViewer isc = new QuavitixSchedLogViewer(this.commonAppDir);
-            isc.ShowDialog(this);
+            QuavitixSchedLogViewer logViewer = new QuavitixSchedLogViewer(this.commonAppDir);
+            logViewer.ShowDialog(this);
         }
 
         private void blbEditTask_ItemClick(object sender, DevExpress.XtraBars.ItemClickEventArgs e)
         {
-            QuavitixSchedWizard isw = GetWizard();
-            isw.SetTask((Task)ilvTasks.SelectedItem);
-            if (isw.ShowDialog(this) == System.Windows.Forms.DialogResult.OK)
+            QuavitixSchedWizard wizard = GetWizard();
+            wizard.SetTask((Task)ilvTasks.SelectedItem);
+            if (wizard.ShowDialog(this) == System.Windows.Forms.DialogResult.OK)
             {
                 this.ReloadTasks();
             }
@@ -334,8 +334,7 @@ namespace Quavitix.Crawler.Controls.SchedulerEditor
                     result = tx.Definition.RegistrationInfo.Description.CompareTo(ty.Definition.RegistrationInfo.Description);
                     break;
                 case 2:
-                    DateTime dt = tx.NextRunTime;
-                    result = dt.CompareTo(ty.NextRunTime);
+                    result = tx.NextRunTime.CompareTo(ty.NextRunTime);
                     break;
                 case 3:
                     result = tx.LastRunTime.CompareTo(ty.LastRunTime);
